@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class groundmovement : MonoBehaviour
+{
+    public Transform ground;
+    public Transform player;
+    public Vector3 offset;
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Only z follows the player, so the ground keeps its own x and y.
+        Vector3 obstacleposition = transform.position;
+        obstacleposition.z=player.position.z+offset.z;
+        ground.position= obstacleposition;
+    }
+}
