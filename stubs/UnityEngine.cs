@@ -118,9 +118,9 @@ public static class Physics
     internal static void Step()
     {
         var boxes = Boxes();
-        foreach (var self in boxes.Where(c => c.gameObject.components.Any(b => b is Rigidbody)).ToList())
+        foreach (var body in boxes.SelectMany(c => c.gameObject.components.OfType<Rigidbody>()))
         {
-            var body = self.gameObject.components.OfType<Rigidbody>().First();
+            var self = boxes.First(c => c.gameObject == body.gameObject);
             var v = body.velocity;
             if (body.useGravity) v.y -= 9.81f * Time.deltaTime;
             v *= 1 - body.drag * Time.deltaTime;
