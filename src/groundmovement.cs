@@ -10,8 +10,8 @@ public class groundmovement : MonoBehaviour
     void Update()
     {
         // Only z follows the player, so the ground keeps its own x and y.
-        Vector3 obstacleposition = transform.position;
-        obstacleposition.z=player.position.z+offset.z;
-        ground.position= obstacleposition;
+        Vector3 groundposition = transform.position;
+        groundposition.z=player.position.z+offset.z;
+        ground.position= groundposition;
     }
 }
