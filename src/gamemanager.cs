@@ -39,11 +39,11 @@ public class gamemanager : MonoBehaviour
         }
 		// Spawning keys on whole metres of z, so each multiple of 20 fires once.
 		double floorposz= System.Math.Floor (player.position.z);
-        double obstaclehypothetical= 20;
+        double obstaclegap= 20;
         double differenceinposition= player.position.z- floorposz;
 
         // oldplayerposz stops a repeat spawn while the player stays within the same metre.
-        if(floorposz%obstaclehypothetical==0 && floorposz!=oldplayerposz){
+        if(floorposz%obstaclegap==0 && floorposz!=oldplayerposz){
             oldplayerposz=floorposz;
             // The fractional part is subtracted so the set lands exactly 100 ahead of the
             // whole-metre mark.
@@ -55,19 +55,19 @@ public class gamemanager : MonoBehaviour
     /// Random.Range with ints excludes the max, so 1..4 picks one of four sets.
     /// </summary>
     void randominstantiate(double differenceinposition, double distancetoaddobstacle=100){      
-        int randomcomb1=Random.Range(1,5);
+        int randomcomb=Random.Range(1,5);
         distancetoaddobstacle= distancetoaddobstacle- differenceinposition;
-        if(randomcomb1==1){
+        if(randomcomb==1){
 
             Instantiateprefab(comb1, distancetoaddobstacle);
         }
-        if(randomcomb1==2){
+        if(randomcomb==2){
             Instantiateprefab(comb2, distancetoaddobstacle);
         }
-        if(randomcomb1==3){
+        if(randomcomb==3){
             Instantiateprefab(comb3, distancetoaddobstacle);
         }
-        if(randomcomb1==4){
+        if(randomcomb==4){
 
             Instantiateprefab(comb4, distancetoaddobstacle);
         }
